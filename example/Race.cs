@@ -11,12 +11,11 @@ GameObject Place(string name, float x, float z)
 
 Place("Player", 20, 30);
 new GameObject("Race Scene Manager").AddComponent<RG_SceneManager>().racerInfo =
-	new[] { new RacerInfo(), new RacerInfo { currentWaypoint = Place("Waypoint", 0, 300).transform } };
+	new[] { new RacerInfo { currentWaypoint = Place("Waypoint", 0, 300).transform } };
 GameObject rock = Place("Rock", 3, 5);
 rock.tag = "Obstacle";
 rock.AddComponent<Collider>().radius = 1;
 RG_AIHelper car = Place("Opponent", 0, 0).AddComponent<RG_AIHelper>();
-car.opponentNumber = 1;
 car.avoidTagName = "Obstacle";
 car.rotationSpeed = 30;
 car.forwardHitLength = 10;

@@ -57,7 +57,8 @@ public class RG_AIHelper : MonoBehaviour {
 
 	void  Update ()
 	{
-		timer = timer + (Time.deltaTime * 1);
+		float deltaTime = Application.isPlaying ? Time.deltaTime : 0;
+		timer = timer + (deltaTime * 1);
 		// The timer counts seconds. After resetAfter seconds (20 to 120), the car is moved onto
 		// its current waypoint, raised by respawnYOffset, and the count restarts.
 		if (timer >= resetAfter)
@@ -99,13 +100,14 @@ public class RG_AIHelper : MonoBehaviour {
 		start.x = start.x + rightAngleXOffSet;
 		start += transform.forward * forwardStartPoint;
 		Physics.Raycast(start, rightAngleDirection, out hit, forwardHitLength);
+		rightHit = false;
 		if (Physics.Raycast(start, rightAngleDirection, out hit, forwardHitLength))
 		{
 			if (hit.collider.tag == avoidTagName)
 			{
 				// A negative yaw turns left, away from an obstacle on the right, at rotationSpeed
 				// degrees per second.
-				transform.Rotate(0, ((Time.deltaTime * -rotationSpeed)), 0);
+				transform.Rotate(0, ((deltaTime * -rotationSpeed)), 0);
 				Debug.DrawLine(start, hit.point, Color.red);
 				rightHit = true;
 			}
@@ -124,11 +126,12 @@ public class RG_AIHelper : MonoBehaviour {
 		start.z = start.z + sideOffSet;
 		start += transform.right * sideStartPoint;
 		Physics.Raycast(start, side, out hit, sideHitLength);
+		rightSide = false;
 		if (Physics.Raycast(start, side, out hit, sideHitLength))
 		{
 			if (hit.collider.tag == avoidTagName)
 			{
-				transform.Rotate(0, ((Time.deltaTime * -rotationSpeed)), 0);
+				transform.Rotate(0, ((deltaTime * -rotationSpeed)), 0);
 				Debug.DrawLine(start, hit.point, Color.red);
 				rightSide = true;
 			}
@@ -147,6 +150,7 @@ public class RG_AIHelper : MonoBehaviour {
 		start.x = start.x + leftAngleXOffSet;
 		start += transform.forward * forwardStartPoint;
 		Physics.Raycast(start, leftAngleDirection, out hit, forwardHitLength);
+		leftHit = false;
 		if (Physics.Raycast(start, leftAngleDirection, out hit, forwardHitLength))
 		{
 			if (hit.collider.tag == avoidTagName)
@@ -155,7 +159,7 @@ public class RG_AIHelper : MonoBehaviour {
 				// must therefore run first, so that they win when both sides hit.
 				if ((rightHit == false) && (rightSide == false))
 				{
-					transform.Rotate(0, ((Time.deltaTime * rotationSpeed)), 0);
+					transform.Rotate(0, ((deltaTime * rotationSpeed)), 0);
 				}
 
 				Debug.DrawLine(start, hit.point, Color.red);
@@ -176,13 +180,14 @@ public class RG_AIHelper : MonoBehaviour {
 		start.z = start.z + sideOffSet;							
 		start -= transform.right * sideStartPoint;
 		Physics.Raycast(start, rSide, out hit, sideHitLength);
+		leftSide = false;
 		if (Physics.Raycast(start, rSide, out hit, sideHitLength))
 		{
 			if (hit.collider.tag == avoidTagName)
 			{
 				if ((rightHit == false) && (rightSide == false))
 				{
-					transform.Rotate(0, ((Time.deltaTime * rotationSpeed)), 0);
+					transform.Rotate(0, ((deltaTime * rotationSpeed)), 0);
 				}
 
 				Debug.DrawLine(start, hit.point, Color.red);
@@ -200,7 +205,7 @@ public class RG_AIHelper : MonoBehaviour {
 		// degrees per second for 30, until the timer is cleared.
 		if (timer >= 10)
 		{
-			transform.Rotate(0, ((Time.deltaTime * (rotationSpeed * 10))), 0);
+			transform.Rotate(0, ((deltaTime * (rotationSpeed * 10))), 0);
 		}
 	
 	}

@@ -64,6 +64,11 @@ namespace UnityEngine
 		public static float deltaTime;
 	}
 
+	public static class Application
+	{
+		public static bool isPlaying = true;
+	}
+
 	public struct Color
 	{
 		public static Color red, white;
@@ -181,7 +186,6 @@ namespace UnityEngine
 		}
 	}
 
-	// Draws nothing: there is no Scene view here.
 	public static class Debug
 	{
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
@@ -193,7 +197,7 @@ namespace UnityEngine
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
-	// Plays Unity's part: holds the scene and runs it frame by frame.
+	// Holds the scene and runs it frame by frame.
 	public static class Engine
 	{
 		internal static readonly List<GameObject> scene = new();

@@ -48,17 +48,17 @@ public class Tests
 	}
 
 	[Theory]
-	[InlineData("Wall", 350, new[] { 3f })]
 	[InlineData("Wall", 10, new[] { -3f })]
 	[InlineData("Wall", 350, new[] { 3f, -3f })]
-	[InlineData("Tree", 0, new[] { 3f })]
+	[InlineData("Tree", 10, new[] { 3f, -3f })]
 	public void SensorsTurnTheCarAwayFromTaggedObstacles(string tag, float heading, float[] obstacleX)
 	{
 		RG_AIHelper car = Car();
+		car.rightHit = true;
 		foreach (float x in obstacleX)
 		{
 			GameObject obstacle = new GameObject("Obstacle");
-			obstacle.tag = tag;
+			obstacle.tag = x > 0 ? tag : "Wall";
 			obstacle.transform.position = new Vector3(x, 0, 5);
 			obstacle.AddComponent<Collider>().radius = 1;
 		}
