@@ -58,7 +58,7 @@ public class RG_AIHelper : MonoBehaviour {
 	void  Update ()
 	{
 		float deltaTime = Application.isPlaying ? Time.deltaTime : 0;
-		timer = timer + (deltaTime * 1);
+		timer = timer + deltaTime;
 		// The timer counts seconds. After resetAfter seconds (20 to 120), the car is moved onto
 		// its current waypoint, raised by respawnYOffset, and the count restarts.
 		if (timer >= resetAfter)
@@ -107,7 +107,7 @@ public class RG_AIHelper : MonoBehaviour {
 			{
 				// A negative yaw turns left, away from an obstacle on the right, at rotationSpeed
 				// degrees per second.
-				transform.Rotate(0, ((deltaTime * -rotationSpeed)), 0);
+				transform.Rotate(0, deltaTime * -rotationSpeed, 0);
 				Debug.DrawLine(start, hit.point, Color.red);
 				rightHit = true;
 			}
@@ -131,7 +131,7 @@ public class RG_AIHelper : MonoBehaviour {
 		{
 			if (hit.collider.tag == avoidTagName)
 			{
-				transform.Rotate(0, ((deltaTime * -rotationSpeed)), 0);
+				transform.Rotate(0, deltaTime * -rotationSpeed, 0);
 				Debug.DrawLine(start, hit.point, Color.red);
 				rightSide = true;
 			}
@@ -159,7 +159,7 @@ public class RG_AIHelper : MonoBehaviour {
 				// must therefore run first, so that they win when both sides hit.
 				if ((rightHit == false) && (rightSide == false))
 				{
-					transform.Rotate(0, ((deltaTime * rotationSpeed)), 0);
+					transform.Rotate(0, deltaTime * rotationSpeed, 0);
 				}
 
 				Debug.DrawLine(start, hit.point, Color.red);
@@ -187,7 +187,7 @@ public class RG_AIHelper : MonoBehaviour {
 			{
 				if ((rightHit == false) && (rightSide == false))
 				{
-					transform.Rotate(0, ((deltaTime * rotationSpeed)), 0);
+					transform.Rotate(0, deltaTime * rotationSpeed, 0);
 				}
 
 				Debug.DrawLine(start, hit.point, Color.red);
@@ -205,7 +205,7 @@ public class RG_AIHelper : MonoBehaviour {
 		// degrees per second for 30, until the timer is cleared.
 		if (timer >= 10)
 		{
-			transform.Rotate(0, ((deltaTime * (rotationSpeed * 10))), 0);
+			transform.Rotate(0, deltaTime * (rotationSpeed * 10), 0);
 		}
 	
 	}
