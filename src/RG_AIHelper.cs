@@ -76,8 +76,8 @@ public class RG_AIHelper : MonoBehaviour {
 		Vector3 rightAngleDirection = Quaternion.AngleAxis(rightAngleDegree, transform.up) * transform.forward;
 		Vector3 leftAngleDirection = Quaternion.AngleAxis(leftAngleDegree, transform.up) * transform.forward;
 		Vector3 frwd = transform.TransformDirection(Vector3.forward);
-		Vector3 side = transform.TransformDirection(Vector3.right);
-		Vector3 rSide = transform.TransformDirection(-Vector3.right);
+		Vector3 right = transform.TransformDirection(Vector3.right);
+		Vector3 left = transform.TransformDirection(-Vector3.right);
 		Vector3 start = transform.position;
 		start.y = start.y + yOffSet;
 		start += transform.forward * forwardStartPoint;
@@ -125,9 +125,9 @@ public class RG_AIHelper : MonoBehaviour {
 		start.y = start.y + yOffSet;
 		start.z = start.z + sideOffSet;
 		start += transform.right * sideStartPoint;
-		Physics.Raycast(start, side, out hit, sideHitLength);
+		Physics.Raycast(start, right, out hit, sideHitLength);
 		rightSide = false;
-		if (Physics.Raycast(start, side, out hit, sideHitLength))
+		if (Physics.Raycast(start, right, out hit, sideHitLength))
 		{
 			if (hit.collider.tag == avoidTagName)
 			{
@@ -138,7 +138,7 @@ public class RG_AIHelper : MonoBehaviour {
 		}
 		else
 		{
-			Debug.DrawRay(start, side * sideHitLength, Color.white, 0.0f);
+			Debug.DrawRay(start, right * sideHitLength, Color.white, 0.0f);
 			rightSide = false;
 		}
 
@@ -179,9 +179,9 @@ public class RG_AIHelper : MonoBehaviour {
 		start.y = start.y + yOffSet;
 		start.z = start.z + sideOffSet;							
 		start -= transform.right * sideStartPoint;
-		Physics.Raycast(start, rSide, out hit, sideHitLength);
+		Physics.Raycast(start, left, out hit, sideHitLength);
 		leftSide = false;
-		if (Physics.Raycast(start, rSide, out hit, sideHitLength))
+		if (Physics.Raycast(start, left, out hit, sideHitLength))
 		{
 			if (hit.collider.tag == avoidTagName)
 			{
@@ -196,7 +196,7 @@ public class RG_AIHelper : MonoBehaviour {
 		}
 		else
 		{
-			Debug.DrawRay(start, rSide * sideHitLength, Color.white, 0.0f);
+			Debug.DrawRay(start, left * sideHitLength, Color.white, 0.0f);
 			leftSide = false;
 		}
 
